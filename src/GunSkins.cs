@@ -1,0 +1,38 @@
+using UnityEngine;
+
+
+[System.Serializable]
+public class GunSkin {
+	public MeshRenderer[] mesh;
+	public Texture[] mat;
+}
+
+public class GunSkins : MonoBehaviour {
+
+	public GameObject[] guns; 
+    	public int counter = 0; 
+
+	/// <summary>
+	/// Every enable resets the selection to the first gun.
+	/// </summary>
+	void OnEnable(){
+		counter = 0;
+		ActiveGun (counter);
+	}
+
+	public void ActiveGun(int index)
+	{
+		HideAll ();
+		// Saves the index as the skin choice before showing it; index must be within guns.
+		PlayerPrefsManager.SetCurrentlySelectedSkinPref (index);
+		guns [index].SetActive (true);
+	}
+
+	private void HideAll()
+	{
+		for(int i = 0; i < guns.Length; i++)
+		{
+			guns [i].SetActive (false);
+		}
+	}
+}

@@ -1,0 +1,71 @@
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+using UnityEngine.UI;
+
+public class TextTyper : MonoBehaviour
+{
+	// This script is made for Unity UI. It is intended to be used with a Dialog Box.
+
+	public float letterPause = 0.2f;
+	public Text textt;
+	public AudioSource audioSource;
+	public AudioClip typingSound;
+	string myText;
+	
+    void Update()
+    {
+
+        // This only matches once TypeText has appended every letter; the component then switches
+        // off a second later.
+        if (textt.text == myText) StartCoroutine(disable());
+        
+    }
+
+	IEnumerator disable()
+	{
+		yield return new WaitForSeconds(1f);
+		GetComponent<TextTyper>().enabled = false;
+	}
+	
+    public void StartTexting(string s)
+    {
+		myText = s;
+		// This cleans the text.
+        textt.text = string.Empty;
+		//This starts your text when you call it with half a second delay.
+		Invoke("Method", 0.5f);
+    }
+
+	public void StartTexting(string s, float startDelay)
+    {
+		//If you want different delays, this is where you call it, if you don't, it works with the code above.
+		StopAllCoroutines();
+        textt.text = string.Empty;
+		myText=s;
+		// Invoke finds Method by its name string, so renaming Method silently breaks typing.
+		Invoke("Method", startDelay);
+    }
+
+	public void Stop()
+	{
+		//And with this you can force it to stop.
+		StopAllCoroutines();
+	}
+
+	void Method()
+	{
+		StartCoroutine(TypeText());
+	}
+
+	IEnumerator TypeText()
+	{
+		foreach (char letter in myText.ToCharArray())
+		{
+			textt.text += letter;
+			audioSource.PlayOneShot(typingSound);
+			// The pause is per letter, so 10 letters at 0.2 take 2 seconds.
+			yield return new WaitForSeconds(letterPause);
+		}
+	}
+}
