@@ -19,6 +19,7 @@ public class Settings : MonoBehaviour {
 
 	void OnEnable()
 	{
+		Initialization();
 	}
 
 	/// <summary>

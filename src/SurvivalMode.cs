@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class SurvivalMode : MonoBehaviour
+{
+    public GameObject player;
+
+    public void SpawnPlayer()
+    {
+        player.SetActive(true);
+    }
+}
