@@ -12,6 +12,10 @@ public static class Scenes
 {
     /// <summary>What each toggle is bound to, as a scene binds a toggle's value-changed event.</summary>
     public static readonly Dictionary<Toggle, Action> onToggle = new Dictionary<Toggle, Action>();
+    /// <summary>The splash's inspector choices that a tester may change before a start.</summary>
+    public static Splash.IAP iap = Splash.IAP.HaveIAP;
+    public static bool deleteAllWhenStart;
+    public static AdsManager.AdMode adMode = AdsManager.AdMode.TestMode;
     static readonly GameData gameData = ScriptableObject.CreateInstance<GameData>();
     static bool registered;
 
@@ -82,13 +86,18 @@ public static class Scenes
     {
         GameObject canvas = Go("Splash Canvas");
         Splash splash = canvas.AddComponent<Splash>();
-        splash.iap = Splash.IAP.HaveIAP;
+        splash.iap = iap;
+        splash.deleteAllWhenStart = deleteAllWhenStart;
         splash.startDelay = 3;
         splash.startingScore = 100;
 
         GameObject adsPrefab = Engine.Prefab(new GameObject("AdsManager"));
         AdsManager ads = adsPrefab.AddComponent<AdsManager>();
-        ads.adMode = AdsManager.AdMode.TestMode;
+        ads.adMode = adMode;
+        ads.androidAppId = "LIVE_APP_ID";
+        ads.androidBanner = "LIVE_BANNER_ID";
+        ads.androidInterstitial = "LIVE_INTERSTITIAL_ID";
+        ads.androidRewardVideo = "LIVE_REWARDED_VIDEO_ID";
         ads.fbAndroidBanner = "FB_BANNER_ID";
         ads.fbAndroidInterstitial = "FB_INTERSTITIAL_ID";
         ads.fbAndroidRewardVideo = "FB_REWARDED_VIDEO_ID";

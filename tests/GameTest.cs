@@ -21,6 +21,9 @@ public abstract class GameTest : IDisposable
     protected GameTest()
     {
         Scenes.Register();
+        Scenes.iap = Splash.IAP.HaveIAP;
+        Scenes.deleteAllWhenStart = false;
+        Scenes.adMode = AdsManager.AdMode.TestMode;
         Engine.Reset();
         PlayerPrefs.path = Path.Combine(Path.GetTempPath(), "game-tests-prefs.txt");
         PlayerPrefs.DeleteAll();
