@@ -92,7 +92,7 @@ public static class Program
     static string[] lastScreen = new string[0];
 
     /// <summary>
-    /// The active panels by name and each active text with what it says; all of it, or only the
+    /// The active panels by name, each active text with what it says and each slider's value; all of it, or only the
     /// lines that changed since the last print.
     /// </summary>
     static void PrintScreen(bool all)
@@ -100,6 +100,7 @@ public static class Program
         var active = Engine.All().Where(g => g.activeInHierarchy).ToList();
         string[] screen = new[] { "[screen] " + string.Join(", ", active.Where(g => g.transform.childCount > 0).Select(g => g.name)) }
             .Concat(active.Select(g => g.GetComponent<Text>()).Where(t => t != null && t.isActiveAndEnabled && t.text.Length > 0).Select(t => "  " + t.name + ": " + t.text))
+            .Concat(active.Select(g => g.GetComponent<Slider>()).Where(s => s != null).Select(s => "  " + s.name + ": " + s.value.ToString("0.00", CultureInfo.InvariantCulture)))
             .ToArray();
         foreach (string line in all ? screen : screen.Except(lastScreen)) Console.WriteLine(line);
         lastScreen = screen;
