@@ -320,5 +320,6 @@ public static class Scenes
         EnvPatchLoader patches = Add<EnvPatchLoader>("Patches", level);
         patches.patches = new[] { Go("Patch 1", patches.gameObject), Go("Patch 2", patches.gameObject), Go("Patch 3", patches.gameObject) };
         Add<FontFix>("Title", canvas).theFont = Asset<Font>("Game Font");
+        Label("Warning", canvas, "Target spotted").gameObject.AddComponent<Blink>();
     }
 }

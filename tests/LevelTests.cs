@@ -1,3 +1,4 @@
+using System.Collections;
 using System.Linq;
 using ControlFreak2;
 using UnityEngine;
@@ -174,6 +175,19 @@ public class LevelTests : GameTest
         Assert.Equal(new[] { false, true, false }, Find<EnvPatchLoader>().patches.Select(p => p.activeSelf));
         Assert.Equal("Game Font", Named("Title").GetComponent<Text>().font.name);
         Assert.Same(Find<PlayerUIManager>(), PlayerUIManager.instance);
+
+        Blink blink = Find<Blink>();
+        bool waited = false;
+        IEnumerator Flicker()
+        {
+            yield return blink.StartCoroutine(blink.FlickerCoroutine(1));
+            waited = true;
+        }
+        blink.StartCoroutine(Flicker());
+        Engine.Run(0.9f);
+        Assert.False(waited);
+        Engine.Run(0.2f);
+        Assert.True(waited);
     }
 
     [Fact]

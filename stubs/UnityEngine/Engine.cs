@@ -175,6 +175,7 @@ namespace UnityEngine
     {
         internal MonoBehaviour owner;
         internal IEnumerator routine;
+        internal Coroutine waitingFor;
         internal double at;
         internal int frame;
         internal bool dead;
@@ -287,7 +288,7 @@ namespace UnityEngine
                 }
             }
             foreach (Coroutine c in coroutines.ToList())
-                if (!c.dead && c.frame < frameCount && now >= c.at - 1e-6) Step(c);
+                if (!c.dead && c.frame < frameCount && now >= c.at - 1e-6 && (c.waitingFor == null || c.waitingFor.dead)) Step(c);
             coroutines.RemoveAll(c => c.dead || c.owner.destroyed);
             Each("LateUpdate");
             if (loading != null)
@@ -333,6 +334,7 @@ namespace UnityEngine
             if (!c.routine.MoveNext()) { c.dead = true; return; }
             c.frame = frameCount;
             c.at = c.routine.Current is WaitForSeconds w ? now + w.seconds : 0;
+            c.waitingFor = c.routine.Current as Coroutine;
         }
 
         internal static MethodInfo Method(Type type, string name)
