@@ -92,17 +92,22 @@ public static class Program
     static string[] lastScreen = new string[0];
 
     /// <summary>
-    /// The active panels by name, each active text with what it says and each slider's value; all of it, or only the
-    /// lines that changed since the last print.
+    /// The active panels by name and what each active text, slider, toggle and model shows; all of
+    /// it, or only the lines that changed since the last print.
     /// </summary>
     static void PrintScreen(bool all)
     {
         var active = Engine.All().Where(g => g.activeInHierarchy).ToList();
         string[] screen = new[] { "[screen] " + string.Join(", ", active.Where(g => g.transform.childCount > 0).Select(g => g.name)) }
-            .Concat(active.Select(g => g.GetComponent<Text>()).Where(t => t != null && t.isActiveAndEnabled && t.text.Length > 0).Select(t => "  " + t.name + ": " + t.text))
-            .Concat(active.Select(g => g.GetComponent<Slider>()).Where(s => s != null).Select(s => "  " + s.name + ": " + s.value.ToString("0.00", CultureInfo.InvariantCulture)))
+            .Concat(active.Select(g => (g.name, shows: Shows(g))).Where(s => s.shows.Length > 0).Select(s => "  " + s.name + ": " + s.shows))
             .ToArray();
         foreach (string line in all ? screen : screen.Except(lastScreen)) Console.WriteLine(line);
         lastScreen = screen;
     }
+
+    static string Shows(GameObject g) =>
+        g.GetComponent<Text>() is Text text ? text.text
+        : g.GetComponent<Slider>() is Slider slider ? slider.value.ToString("0.00", CultureInfo.InvariantCulture)
+        : g.GetComponent<Toggle>() is Toggle toggle ? (toggle.isOn ? "on" : "off") + (toggle.interactable ? "" : " (locked)")
+        : g.GetComponent<Renderer>()?.material?.name ?? "";
 }

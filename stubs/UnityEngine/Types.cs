@@ -270,7 +270,6 @@ namespace UnityEngine.UI
     public class Image : MaskableGraphic
     {
         float fill = 1f;
-        public Sprite sprite;
 
         /// <summary>Clamped to 0..1.</summary>
         public float fillAmount
