@@ -92,13 +92,13 @@ public static class Program
     static string[] lastScreen = new string[0];
 
     /// <summary>
-    /// The active panels by name and what each active text, slider, toggle and model shows; all of
-    /// it, or only the lines that changed since the last print.
+    /// Every active object by name, and on a line of its own what an active text, slider, toggle,
+    /// partly filled image or model shows; all of it, or only the lines that changed since the last print.
     /// </summary>
     static void PrintScreen(bool all)
     {
         var active = Engine.All().Where(g => g.activeInHierarchy).ToList();
-        string[] screen = new[] { "[screen] " + string.Join(", ", active.Where(g => g.transform.childCount > 0).Select(g => g.name)) }
+        string[] screen = new[] { "[screen] " + string.Join(", ", active.Where(g => Shows(g).Length == 0).Select(g => g.name)) }
             .Concat(active.Select(g => (g.name, shows: Shows(g))).Where(s => s.shows.Length > 0).Select(s => "  " + s.name + ": " + s.shows))
             .ToArray();
         foreach (string line in all ? screen : screen.Except(lastScreen)) Console.WriteLine(line);
@@ -109,5 +109,6 @@ public static class Program
         g.GetComponent<Text>() is Text text ? text.text
         : g.GetComponent<Slider>() is Slider slider ? slider.value.ToString("0.00", CultureInfo.InvariantCulture)
         : g.GetComponent<Toggle>() is Toggle toggle ? (toggle.isOn ? "on" : "off") + (toggle.interactable ? "" : " (locked)")
+        : g.GetComponent<Image>() is Image image && image.fillAmount < 1 ? image.fillAmount.ToString("0.00", CultureInfo.InvariantCulture)
         : g.GetComponent<Renderer>()?.material?.name ?? "";
 }

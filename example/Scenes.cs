@@ -263,15 +263,11 @@ public static class Scenes
 
         LevelManager manager = level.AddComponent<LevelManager>();
         manager.cameras = new[] { Go("Cut Scene Camera 1", level, false), Go("Cut Scene Camera 2", level, false) };
-        Go("View", manager.cameras[0]);
-        Go("View", manager.cameras[1]);
         manager.survivalMode = Add<SurvivalMode>("Survival Mode", loader.survivalLevel);
         manager.survivalMode.player = Go("Survival Player", loader.survivalLevel, false);
-        Go("Rifle", manager.survivalMode.player);
         manager.survivalMode.player.transform.position = new Vector3(0, 1, 0);
         manager.vsMode = Add<VSMode>("VS Mode", loader.vSLevel);
         manager.vsMode.player = Go("VS Player", loader.vSLevel, false);
-        Go("Rifle", manager.vsMode.player);
 
         GameObject canvas = Go("Level Canvas");
         GameStateManager state = Add<GameStateManager>("Game State", canvas);
@@ -303,7 +299,6 @@ public static class Scenes
         police.MuzzlePoint = Go("Muzzle", police.gameObject).transform;
         police.MuzzlePoint.position = new Vector3(5, 1, 20);
         police.ShootFX = Engine.Prefab(new GameObject("Shot FX"));
-        Go("Flash", police.ShootFX);
         police.SoundShoot = Asset<AudioClip>("Shot");
         police.Audio = police.gameObject.AddComponent<AudioSource>();
         police.opponent = ui.slider;
