@@ -39,12 +39,26 @@ public class PurchingProduct : MonoBehaviour
         else if (product == WhatProduct.Weapons)
         {
             GearSelection gear = FindObjectOfType<GearSelection>();
-            if (paid) gear.GunsPurchased(); else gear.InappFailedCharacterButton();
+            if (paid)
+            {
+                gear.GunsPurchased();
+            }
+            else
+            {
+                gear.InappFailedCharacterButton();
+            }
         }
         else
         {
             LevelSelect levels = FindObjectOfType<LevelSelect>();
-            if (paid) levels.LevelPurchased(); else levels.InappFailedButtonUnlockPanal();
+            if (paid)
+            {
+                levels.LevelPurchased();
+            }
+            else
+            {
+                levels.InappFailedButtonUnlockPanal();
+            }
         }
     }
 
@@ -66,12 +80,26 @@ public class PurchingProduct : MonoBehaviour
         }
         else if (gear)
         {
-            if (paid) gear.YesNoAdsPurchased(); else gear.InappFailedAdsButton();
+            if (paid)
+            {
+                gear.YesNoAdsPurchased();
+            }
+            else
+            {
+                gear.InappFailedAdsButton();
+            }
         }
         else
         {
             LevelSelect levels = FindObjectOfType<LevelSelect>();
-            if (paid) levels.YesNoAdsPurchased(); else levels.InappFailedButton();
+            if (paid)
+            {
+                levels.YesNoAdsPurchased();
+            }
+            else
+            {
+                levels.InappFailedButton();
+            }
         }
     }
 }
