@@ -46,7 +46,8 @@ public class GameStateManager : MonoBehaviour
 
     public void DoubleTheReward()
     {
-        int cash = PlayerPrefsManager.GetMap() == 2 ? gameData.levelCash_StoryTwo[CurrentLevelIndex()] : gameData.levelCash_StoryOne[CurrentLevelIndex()];
+        int[] levelCash = PlayerPrefsManager.GetMap() == 2 ? gameData.levelCash_StoryTwo : gameData.levelCash_StoryOne;
+        int cash = levelCash[CurrentLevelIndex()];
         PlayerPrefsManager.SetCash(cash);
         infoDialoge.ShowInformation("Reward doubled! You received " + cash + " cash");
     }

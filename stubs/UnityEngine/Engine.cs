@@ -423,13 +423,16 @@ namespace UnityEngine
                 copy = Clone(original, null, map);
                 copy.name = original.name + "(Clone)";
                 foreach (var pair in map.Where(p => p.Key is Component && !(p.Key is Transform)))
+                    // The engine's own life-cycle flags in MonoBehaviour stay those of the new copy.
                     for (Type t = pair.Key.GetType(); t != typeof(Component); t = t.BaseType)
+                    {
+                        if (t == typeof(MonoBehaviour)) continue;
                         foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                         {
-                            if (t == typeof(MonoBehaviour)) break;
                             object value = f.GetValue(pair.Key);
                             f.SetValue(pair.Value, value is Object o && map.TryGetValue(o, out Object mapped) ? mapped : value);
                         }
+                    }
             }
             finally { building = wasBuilding; }
             Refresh(copy);
