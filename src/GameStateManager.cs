@@ -11,7 +11,6 @@ public class GameStateManager : MonoBehaviour
     public LevelObjective levelObjective;
     public InfoDialoge infoDialoge;
     public GameObject levelFailedPanel;
-    private LevelManager currentLevel;
 
     void Awake()
     {
@@ -30,7 +29,6 @@ public class GameStateManager : MonoBehaviour
 
     public void SetCurrentLevelObjective(LevelManager level)
     {
-        currentLevel = level;
         levelObjective.SetObjectiveIndex(CurrentLevelIndex());
     }
 
