@@ -19,6 +19,7 @@ public class AdsManager : MonoBehaviour {
     /******************* Admob Parameters ****************/
     private BannerView bannerView;
     private InterstitialAd interstitial;
+    private bool admobInterstitialFailed;
 	public RewardBasedVideoAd rewardBasedVideo;
     /// <summary>
     /// Only the Admob reward handler and the Facebook close callback set these flags true. Within
@@ -218,6 +219,7 @@ public class AdsManager : MonoBehaviour {
 	    }
 
     	// Each call builds a new InterstitialAd, so its handlers must be attached again here.
+    	admobInterstitialFailed = false;
     	interstitial = new InterstitialAd(interstitialId);
 		// Called when an ad request has successfully loaded.
 		interstitial.OnAdLoaded += this.HandleInterstitialLoaded;
@@ -261,10 +263,10 @@ public class AdsManager : MonoBehaviour {
         else 
 		{
             print("Interstitial is not ready yet");
+            // A load still under way is kept; only a failed one is requested again. A shown ad
+            // is replaced once it closes, in HandleInterstitialClosed.
+            if (admobInterstitialFailed) RequestAdmobInterstitial();
         }
-        // Runs whether or not an ad was shown, so a new interstitial is always loading after this
-        // call.
-        RequestAdmobInterstitial();
 	}
 	
 	public void ShowAdmobBanner()
@@ -314,8 +316,9 @@ public class AdsManager : MonoBehaviour {
     public void RequestFacebookRewardedVideo()
 	{
         // Each call makes a new unit and replaces the reference. The callbacks below refer to the
-        // field, not to a local.
+        // field, except the close callback, which disposes its own unit.
         rewardedVideoAd = new AudienceNetwork.RewardedVideoAd(fbAndroidRewardVideo);
+        AudienceNetwork.RewardedVideoAd requestedRewardedVideoAd = rewardedVideoAd;
 
 		AudienceNetwork.RewardData rewardData = new AudienceNetwork.RewardData
 		{
@@ -327,6 +330,8 @@ public class AdsManager : MonoBehaviour {
 		AudienceNetwork.RewardedVideoAd placementRewardedVideoAd = new AudienceNetwork.RewardedVideoAd(
 			"YOUR_PLACEMENT_ID",
 			rewardData);
+		// Nothing loads or shows this unit, so it is released at once.
+		placementRewardedVideoAd.Dispose();
 
 		// Set delegates for Rewarded Video events.
 		rewardedVideoAd.Register(this.gameObject);
@@ -404,9 +409,9 @@ public class AdsManager : MonoBehaviour {
             gunSelectionReward = true;
             }
 
-            // The closed unit is disposed. The next unit comes from the delayed request in
-            // ShowFacebookRewardedVideo.
-            if (rewardedVideoAd != null) rewardedVideoAd.Dispose();
+            // The closed unit is disposed, even when the delayed request in
+            // ShowFacebookRewardedVideo has already put the next unit in the field.
+            requestedRewardedVideoAd.Dispose();
 			
 		};
 		rewardedVideoAd.RewardedVideoAdActivityDestroyed = delegate()
@@ -423,8 +428,9 @@ public class AdsManager : MonoBehaviour {
     public void RequestFacebookInterstitial()
     {
         // Each call makes a new unit and replaces the reference, so the callbacks act on the
-        // newest ad.
+        // newest ad, except the close callback, which disposes its own unit.
         interstitialAd = new AudienceNetwork.InterstitialAd(fbAndroidInterstitial);
+        AudienceNetwork.InterstitialAd requestedInterstitialAd = interstitialAd;
       
         interstitialAd.Register(this.gameObject);
 
@@ -453,7 +459,8 @@ public class AdsManager : MonoBehaviour {
 			// ActivityDestroyed reads this to tell a normal close from a lost activity.
 			didFbInterstitialClose = true;
             
-            if (interstitialAd != null) interstitialAd.Dispose();
+            // The closed unit, not a newer one that the delayed request put in the field.
+            requestedInterstitialAd.Dispose();
             
 		
 		};
@@ -511,6 +518,11 @@ public class AdsManager : MonoBehaviour {
             // unit again.
             isFbRewardedVideoLoaded = false;
         }
+        else if (rewardedVideoAd != null)
+        {
+            // The unit that has not loaded is released, since the request below replaces it.
+            rewardedVideoAd.Dispose();
+        }
         
         // Invoke looks the method up by name. Renaming RequestFacebookRewardedVideo silently stops
         // this reload. The new load starts 1 second later, whether or not an ad showed.
@@ -528,6 +540,11 @@ public class AdsManager : MonoBehaviour {
 			// The loaded flag is cleared right after Show, so a second call cannot show the same
 			// unit again.
 			isFbInterstitialLoaded = false;
+		}
+		else if (interstitialAd != null)
+		{
+			// The unit that has not loaded is released, since the request below replaces it.
+			interstitialAd.Dispose();
 		}
 		// Looked up by name, one second later, whether or not an ad showed.
 		Invoke("RequestFacebookInterstitial", 1);
@@ -795,6 +812,7 @@ public class AdsManager : MonoBehaviour {
     {
         MonoBehaviour.print(
             "HandleInterstitialFailedToLoad event received with message: " + args.Message);
+        admobInterstitialFailed = true;
     }
 
     public void HandleInterstitialOpened(object sender, EventArgs args)
@@ -805,6 +823,7 @@ public class AdsManager : MonoBehaviour {
     public void HandleInterstitialClosed(object sender, EventArgs args)
     {
         MonoBehaviour.print("HandleInterstitialClosed event received");
+        RequestAdmobInterstitial();
     }
 
     public void HandleInterstitialLeftApplication(object sender, EventArgs args)

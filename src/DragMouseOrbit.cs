@@ -68,12 +68,15 @@ public class DragMouseOrbit : MonoBehaviour{
             // to distanceMin..distanceMax.
             distance = Mathf.Clamp(distance - CF2Input.GetAxis("Mouse ScrollWheel") * 5, distanceMin, distanceMax);
 
+            // An obstacle between the target and the orbit point brings the camera in front of it
+            // for this frame only; distance itself keeps the chosen zoom.
             RaycastHit hit;
-            if (Physics.Linecast(targetToLook.position, transform.position, out hit))
+            float viewDistance = distance;
+            if (Physics.Linecast(targetToLook.position, rotation * new Vector3(0.0f, 0.0f, -distance) + targetToLook.position, out hit))
             {
-                distance -= hit.distance;
+                viewDistance = hit.distance;
             }
-            Vector3 negDistance = new Vector3(0.0f, 0.0f, -distance);
+            Vector3 negDistance = new Vector3(0.0f, 0.0f, -viewDistance);
             Vector3 position = rotation * negDistance + targetToLook.position;
 
             transform.rotation = rotation;

@@ -13,10 +13,10 @@ public class GunSkins : MonoBehaviour {
     	public int counter = 0; 
 
 	/// <summary>
-	/// Every enable resets the selection to the first gun.
+	/// Every enable shows the skin the player last chose, the first one until a choice is saved.
 	/// </summary>
 	void OnEnable(){
-		counter = 0;
+		counter = PlayerPrefsManager.GetCurrentlySelectedSkinPref();
 		ActiveGun (counter);
 	}
 

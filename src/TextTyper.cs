@@ -30,6 +30,7 @@ public class TextTyper : MonoBehaviour
 	
     public void StartTexting(string s)
     {
+		StopAllCoroutines();
 		myText = s;
 		// This cleans the text.
         textt.text = string.Empty;
@@ -49,7 +50,8 @@ public class TextTyper : MonoBehaviour
 
 	public void Stop()
 	{
-		//And with this you can force it to stop.
+		//And with this you can force it to stop, also before typing has begun.
+		CancelInvoke("Method");
 		StopAllCoroutines();
 	}
 

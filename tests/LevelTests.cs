@@ -83,6 +83,13 @@ public class LevelTests : GameTest
         Tap("wait 2");
         Assert.Equal(stopped, TextOf("Objective Text"));
         Assert.NotEqual(objective, stopped);
+
+        Engine.Reset();
+        ToLevel();
+        Tap("wait 0.5");
+        Find<TextTyper>().StartTexting("Go");
+        Tap("wait 1");
+        Assert.Equal("Go", TextOf("Objective Text"));
     }
 
     [Fact]

@@ -213,6 +213,9 @@ public class MainMenuTests : GameTest
         Tap("open Gun Skins");
         Tap("GunSkins.ActiveGun 2");
         Assert.Equal(2, PlayerPrefsManager.GetCurrentlySelectedSkinPref());
+        Tap("close Gun Skins");
+        Tap("open Gun Skins");
+        Assert.Equal(2, PlayerPrefsManager.GetCurrentlySelectedSkinPref());
         Assert.Equal(new[] { "Skin 3" }, Find<GunSkins>().guns.Where(g => g.activeSelf).Select(g => g.name));
         Tap("open Gun Model");
         Assert.Equal("Gun Skin 3", Named("Gun Model").GetComponent<MeshRenderer>().material.name);
