@@ -7,7 +7,7 @@ public class ApplyGunTexture : MonoBehaviour
     {
         // The saved skin index must be within mats. A MeshRenderer is used if present, otherwise a
         // SkinnedMeshRenderer.
-        int index = PlayerPrefsManager.GetCurrentlySelectedSkinPref();
+        int index = PlayerPrefsManager.GetCurrentlySelectedSkin();
         if(GetComponent<MeshRenderer>())
         {
             GetComponent<MeshRenderer>().material = mats[index];

@@ -16,7 +16,7 @@ public class GunSkins : MonoBehaviour {
 	/// Every enable shows the skin the player last chose, the first one until a choice is saved.
 	/// </summary>
 	void OnEnable(){
-		counter = PlayerPrefsManager.GetCurrentlySelectedSkinPref();
+		counter = PlayerPrefsManager.GetCurrentlySelectedSkin();
 		ActiveGun (counter);
 	}
 
@@ -24,7 +24,7 @@ public class GunSkins : MonoBehaviour {
 	{
 		HideAll ();
 		// Saves the index as the skin choice before showing it; index must be within guns.
-		PlayerPrefsManager.SetCurrentlySelectedSkinPref (index);
+		PlayerPrefsManager.SetCurrentlySelectedSkin (index);
 		guns [index].SetActive (true);
 	}
 

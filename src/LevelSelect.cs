@@ -141,7 +141,7 @@ public class LevelSelect : MonoBehaviour
     public void SetMap(int value)
     {
         buttonAudioSource.Play();
-        PlayerPrefsManager.SetSMap(value);
+        PlayerPrefsManager.SetMap(value);
         if (PlayerPrefsManager.GetMap() == 1)
         {
             storyOne.SetActive(true);

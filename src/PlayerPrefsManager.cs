@@ -47,7 +47,7 @@ public class PlayerPrefsManager : MonoBehaviour {
 	/// <summary>
 	/// Stored as "EnemyKilled", a separate total from "TotalEnemyKilled".
 	/// </summary>
-	const string EnemyKilledPred = "EnemyKilled";
+	const string EnemyKilledPref = "EnemyKilled";
 	/// <summary>
 	/// Stored under "SwipeTut"; renaming the constant alone doesn't change the saved key.
 	/// </summary>
@@ -255,7 +255,7 @@ public class PlayerPrefsManager : MonoBehaviour {
 	/// <summary>
 	/// Writes the same Map key GetMap reads.
 	/// </summary>
-	public static void SetSMap(int value){
+	public static void SetMap(int value){
 		PlayerPrefs.SetInt(MapPref, value);
 	}
 
@@ -286,11 +286,11 @@ public class PlayerPrefsManager : MonoBehaviour {
 		PlayerPrefs.SetInt(CurrentlySelectedCharacterPref, value);
 	}
 
-	public static int GetCurrentlySelectedSkinPref(){
+	public static int GetCurrentlySelectedSkin(){
 		return PlayerPrefs.GetInt(CurrentlySelectedSkinPref);
 	}
 
-	public static void SetCurrentlySelectedSkinPref(int value){
+	public static void SetCurrentlySelectedSkin(int value){
 		PlayerPrefs.SetInt(CurrentlySelectedSkinPref, value);
 	}
 
@@ -357,14 +357,14 @@ public class PlayerPrefsManager : MonoBehaviour {
 	}
 
 	public static int GetEnemyKilled(){
-		return PlayerPrefs.GetInt(EnemyKilledPred);
+		return PlayerPrefs.GetInt(EnemyKilledPref);
 	}
 
 	/// <summary>
 	/// Accumulates: stored count plus value.
 	/// </summary>
 	public static void SetEnemyKilled(int value){
-		PlayerPrefs.SetInt(EnemyKilledPred, GetEnemyKilled() + value);
+		PlayerPrefs.SetInt(EnemyKilledPref, GetEnemyKilled() + value);
 	}
 
 	public static int GetTutorials(){

@@ -212,10 +212,10 @@ public class MainMenuTests : GameTest
         ToMainMenu();
         Tap("open Gun Skins");
         Tap("GunSkins.ActiveGun 2");
-        Assert.Equal(2, PlayerPrefsManager.GetCurrentlySelectedSkinPref());
+        Assert.Equal(2, PlayerPrefsManager.GetCurrentlySelectedSkin());
         Tap("close Gun Skins");
         Tap("open Gun Skins");
-        Assert.Equal(2, PlayerPrefsManager.GetCurrentlySelectedSkinPref());
+        Assert.Equal(2, PlayerPrefsManager.GetCurrentlySelectedSkin());
         Assert.Equal(new[] { "Skin 3" }, Find<GunSkins>().guns.Where(g => g.activeSelf).Select(g => g.name));
         Tap("open Gun Model");
         Assert.Equal("Gun Skin 3", Named("Gun Model").GetComponent<MeshRenderer>().material.name);
