@@ -421,10 +421,10 @@ public class LevelSelect : MonoBehaviour
             StartCoroutine(LoadTheLevel(storySceneName_Two));
         }
     }
-    IEnumerator LoadTheLevel(int a)
+    IEnumerator LoadTheLevel(int buildIndex)
     {
         // This overload loads by build index. The string overload below loads by scene name.
-        ao = SceneManager.LoadSceneAsync(a);
+        ao = SceneManager.LoadSceneAsync(buildIndex);
         loadingRadial.fillAmount = 0f;
         loadingText.text = string.Empty;
         Loading.SetActive(true);
@@ -444,9 +444,9 @@ public class LevelSelect : MonoBehaviour
             yield return null;
         }
     }
-    IEnumerator LoadTheLevel(string a)
+    IEnumerator LoadTheLevel(string sceneName)
     {
-        ao = SceneManager.LoadSceneAsync(a);
+        ao = SceneManager.LoadSceneAsync(sceneName);
         Loading.SetActive(true);
         loadingRadial.fillAmount = 0f;
         loadingText.text = string.Empty;

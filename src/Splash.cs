@@ -176,10 +176,10 @@ public class Splash : MonoBehaviour {
         // splash.
         Instantiate(adsManager);
         loadingScreen.SetActive(true);
-        StartCoroutine(Method());
+        StartCoroutine(LoadNextSceneAfterDelay());
     }
 
-    IEnumerator Method()
+    IEnumerator LoadNextSceneAfterDelay()
     {
         loadingRadial.fillAmount = 0;
         loadingText.text = "";
@@ -189,9 +189,9 @@ public class Splash : MonoBehaviour {
         StartCoroutine(LoadTheLevel(SceneManager.GetActiveScene().buildIndex + 1));
     }
 
-    IEnumerator LoadTheLevel(int a)
+    IEnumerator LoadTheLevel(int buildIndex)
     {
-        ao = SceneManager.LoadSceneAsync(a);
+        ao = SceneManager.LoadSceneAsync(buildIndex);
         while (!ao.isDone)
         {
             loadingRadial.fillAmount = ao.progress;

@@ -18,11 +18,11 @@ public class TextTyper : MonoBehaviour
 
         // This only matches once TypeText has appended every letter; the component then switches
         // off a second later.
-        if (textt.text == myText) StartCoroutine(disable());
+        if (textt.text == myText) StartCoroutine(Disable());
         
     }
 
-	IEnumerator disable()
+	IEnumerator Disable()
 	{
 		yield return new WaitForSeconds(1f);
 		GetComponent<TextTyper>().enabled = false;
@@ -35,7 +35,7 @@ public class TextTyper : MonoBehaviour
 		// This cleans the text.
         textt.text = string.Empty;
 		//This starts your text when you call it with half a second delay.
-		Invoke("Method", 0.5f);
+		Invoke("BeginTyping", 0.5f);
     }
 
 	public void StartTexting(string s, float startDelay)
@@ -44,18 +44,18 @@ public class TextTyper : MonoBehaviour
 		StopAllCoroutines();
         textt.text = string.Empty;
 		myText=s;
-		// Invoke finds Method by its name string, so renaming Method silently breaks typing.
-		Invoke("Method", startDelay);
+		// Invoke finds BeginTyping by its name string, so a rename must change these strings too.
+		Invoke("BeginTyping", startDelay);
     }
 
 	public void Stop()
 	{
 		//And with this you can force it to stop, also before typing has begun.
-		CancelInvoke("Method");
+		CancelInvoke("BeginTyping");
 		StopAllCoroutines();
 	}
 
-	void Method()
+	void BeginTyping()
 	{
 		StartCoroutine(TypeText());
 	}
