@@ -74,7 +74,7 @@ public class AdsManager : MonoBehaviour {
         {
             instance = this;
         }
-        else if(instance != null)
+        else
         {
             Destroy(this.gameObject);
         }
@@ -341,10 +341,6 @@ public class AdsManager : MonoBehaviour {
 			Debug.Log("RewardedVideo ad loaded.");
 			isFbRewardedVideoLoaded = true;
 			didFbRewardedVideoClosed = false;
-
-
-			string isAdValid = rewardedVideoAd.IsValid() ? "valid" : "invalid";
-
 		};
 		rewardedVideoAd.RewardedVideoAdDidFailWithError = delegate(string error)
 		{
@@ -439,7 +435,6 @@ public class AdsManager : MonoBehaviour {
 			Debug.Log("Interstitial ad loaded.");
 			isFbInterstitialLoaded = true;
 			didFbInterstitialClose = false;
-			string isAdValid = interstitialAd.IsValid() ? "valid" : "invalid";
 		};
 		interstitialAd.InterstitialAdDidFailWithError = delegate(string error)
 		{
@@ -489,7 +484,6 @@ public class AdsManager : MonoBehaviour {
 		adView.AdViewDidLoad = delegate()
 		{
 			adView.Show(AudienceNetwork.AdPosition.TOP);
-			string isAdValid = adView.IsValid() ? "valid" : "invalid";
 		};
 		adView.AdViewDidFailWithError = delegate(string error)
 		{

@@ -60,9 +60,7 @@ public class DragMouseOrbit : MonoBehaviour{
 
             rotationXAxis = ClampAngle(rotationXAxis, yMinLimit, yMaxLimit);
 
-            Quaternion fromRotation = Quaternion.Euler(transform.rotation.eulerAngles.x, transform.rotation.eulerAngles.y, 0);
-            Quaternion toRotation = Quaternion.Euler(rotationXAxis, rotationYAxis, 0);
-            Quaternion rotation = toRotation;
+            Quaternion rotation = Quaternion.Euler(rotationXAxis, rotationYAxis, 0);
 
             // Each scroll axis unit moves 5 units; e.g. 0.1 at distance 5 gives 4.5, then clamped
             // to distanceMin..distanceMax.

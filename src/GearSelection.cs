@@ -81,7 +81,7 @@ public class GearSelection : MonoBehaviour
         currentGunIndex = PlayerPrefsManager.GetCurrentlySelectedGun();
 
         SetCharacterStats(currentGunIndex);
-        guns[currentGunIndex].gameObject.SetActive(true);
+        guns[currentGunIndex].SetActive(true);
         gunsInfo[currentGunIndex].SetActive(true);
     }
     void UpdatePrices()
@@ -105,7 +105,7 @@ public class GearSelection : MonoBehaviour
         buttonAudioSource.Play();
         // The current gun is hidden before the index moves so the old model and info don't stay
         // visible.
-        guns[currentGunIndex].gameObject.SetActive(false);
+        guns[currentGunIndex].SetActive(false);
         gunsInfo[currentGunIndex].SetActive(false);
 
         // Stops at the last gun instead of wrapping. With 5 guns, pressing > at index 4 keeps
@@ -114,7 +114,7 @@ public class GearSelection : MonoBehaviour
         {
             currentGunIndex++;
         }
-        guns[currentGunIndex].gameObject.SetActive(true);
+        guns[currentGunIndex].SetActive(true);
         gunsInfo[currentGunIndex].SetActive(true);
         SetCharacterStats(currentGunIndex);
         CheckForLocks();
@@ -127,14 +127,14 @@ public class GearSelection : MonoBehaviour
     public void PreviousCharacter()
     {
         buttonAudioSource.Play();
-        guns[currentGunIndex].gameObject.SetActive(false);
+        guns[currentGunIndex].SetActive(false);
         gunsInfo[currentGunIndex].SetActive(false);
         // Stops at the first gun. Pressing < at index 0 keeps index 0.
         if (currentGunIndex > 0)
         {
             currentGunIndex--;
         }
-        guns[currentGunIndex].gameObject.SetActive(true);
+        guns[currentGunIndex].SetActive(true);
         gunsInfo[currentGunIndex].SetActive(true);
         SetCharacterStats(currentGunIndex);
         CheckForLocks();

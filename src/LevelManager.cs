@@ -18,7 +18,7 @@ public class LevelManager : MonoBehaviour
         // empty.
         cam = cameras[Random.Range(0,cameras.Length)];
         cam.SetActive(true);        
-        GameStateManager.instance.SetCurrentLevelObjective(GetComponent<LevelManager>());
+        GameStateManager.instance.SetCurrentLevelObjective(this);
     }
     public void CutSceneCompleted()
     {

@@ -54,8 +54,8 @@ public class Splash : MonoBehaviour {
         {
             PlayerPrefsManager.DeleteAllData();
         }
-        // -1 is SleepTimeout.NeverSleep, keeping the screen on while the game runs.
-        Screen.sleepTimeout = -1;
+        // Keeps the screen on while the game runs.
+        Screen.sleepTimeout = SleepTimeout.NeverSleep;
 
         // A first-run flag of 0 means no defaults exist yet, so the data is wiped and every
         // default is written, ending with the starting cash.

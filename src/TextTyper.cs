@@ -25,7 +25,7 @@ public class TextTyper : MonoBehaviour
 	IEnumerator Disable()
 	{
 		yield return new WaitForSeconds(1f);
-		GetComponent<TextTyper>().enabled = false;
+		enabled = false;
 	}
 	
     public void StartTexting(string s)
